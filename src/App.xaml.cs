@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace MelteDor
+{
+	public partial class App : Application
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace MelteDor.Helpers
+{
+    internal class NeedleHelper
+    {
+    }
+}
