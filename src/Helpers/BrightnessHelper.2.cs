@@ -10,7 +10,7 @@ namespace MelteDor.Helpers;
 /// <summary>
 /// 指定の環境下で明暗モードを自動関連付けするための機能を提供します。
 /// </summary>
-public static class BrightnessHelper
+public static partial class BrightnessHelper
 {
     // マスク用のキャッシュ
     private static bool[,] _mask = new bool[0, 0];

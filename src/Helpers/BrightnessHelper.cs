@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace MelteDor.Helpers
 {
-    internal class BrightnessHelper
+    public static partial class BrightnessHelper
     {
         [DllImport("msimg32.dll", SetLastError = true)]
         private static extern uint AlphaBlend(
@@ -23,7 +23,7 @@ namespace MelteDor.Helpers
         /// 判斷滑鼠目前位置是否為暗色
         /// </summary>
         /// <returns>是否為暗色</returns>
-        public static bool IsDark()
+        public static bool IsDarkUnderMouse()
         {
             var pos = System.Windows.Forms.Control.MousePosition;
             using var screenImage = new System.Drawing.Bitmap(1, 1);

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using MelteDor.Models;
 
 namespace MelteDor.ViewModels;
 

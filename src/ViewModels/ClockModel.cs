@@ -48,7 +48,7 @@ namespace MelteDor.ViewModels
             IsEnabled = true,
         };
         /// <summary>
-        /// Polls the screen colour under the mouse; only started while ColorMode is Auto.
+        /// Polls the desktop brightness behind the clock; only started while ColorMode is Auto.
         /// </summary>
         readonly System.Windows.Threading.DispatcherTimer BG_TIMER = new(System.Windows.Threading.DispatcherPriority.Render)
         {

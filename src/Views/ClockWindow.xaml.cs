@@ -1,4 +1,3 @@
-using MelteDor.Models;
 using MelteDor.ViewModels;
 using System.ComponentModel;
 using System.Windows;
