@@ -31,9 +31,8 @@ namespace MelteDor.Helpers
             screenGraphics.CopyFromScreen(pos.X, pos.Y, 0, 0, new System.Drawing.Size(1, 1));
             var color = screenImage.GetPixel(0, 0);
             // Perceived brightness is the root of the weighted squared channels, from 0 to 255. A
-            // pixel is dark only when this is below 1: (0,0,0) gives 0, while (2,0,0) gives about
-            // 1.09 and is not dark.
-            return 1 > Math.Sqrt((0.299 * Math.Pow(color.R, 2)) + (0.587 * Math.Pow(color.G, 2)) + (0.114 * Math.Pow(color.B, 2)));
+            // pixel is dark when this is below the middle of that scale, 127.5.
+            return 127.5 > Math.Sqrt((0.299 * Math.Pow(color.R, 2)) + (0.587 * Math.Pow(color.G, 2)) + (0.114 * Math.Pow(color.B, 2)));
         }
     }
 }
