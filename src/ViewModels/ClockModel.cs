@@ -90,7 +90,7 @@ namespace MelteDor.ViewModels
             Calibrations = new();
             // Calibrations must be filled before ClockSize and CalibrationTextType are set,
             // because their change handlers iterate it.
-            InitializeClibrations();
+            InitializeCalibrations();
 
             ClockSize = 240;
             CircleSize = 12;
@@ -147,7 +147,7 @@ namespace MelteDor.ViewModels
             }
         }
 
-        void InitializeClibrations()
+        void InitializeCalibrations()
         {
             foreach (int i in Enumerable.Range(0, 12))
             {
