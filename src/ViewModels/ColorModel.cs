@@ -9,12 +9,12 @@ namespace MelteDor.ViewModels;
 internal partial class ColorModel(Color? dark = null, Color? light = null) : ObservableObject
 {
     // モード別の色
-    [ObservablePropertyAttribute]
+    [ObservableProperty]
     private Color _dark = dark ?? Colors.White;
 
     /// <summary>
     /// Light-mode default is DimGray and dark-mode default is White when no colour is given.
     /// </summary>
-    [ObservablePropertyAttribute]
+    [ObservableProperty]
     private Color _light = light ?? Colors.DimGray;
 }

@@ -11,15 +11,15 @@ internal partial class NeedleModel : ObservableObject
 {
     // 長さ
     // 文脈によっては負の値も利用できる
-    [ObservablePropertyAttribute]
+    [ObservableProperty]
     private double _length;
 
     // 幅
-    [ObservablePropertyAttribute]
+    [ObservableProperty]
     private double _width;
 
     // 色
-    [ObservablePropertyAttribute]
+    [ObservableProperty]
     private ColorModel _color;
 
     /// <summary>
