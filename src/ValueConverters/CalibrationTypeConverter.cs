@@ -98,7 +98,7 @@ internal class CalibrationTypeConverter : IValueConverter
             _ => null,
         };
 
-        return shape is null ? null : shape;
+        return shape;
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => new NotImplementedException();
