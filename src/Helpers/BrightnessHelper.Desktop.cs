@@ -70,12 +70,11 @@ public static partial class BrightnessHelper
 
         // メモリ内のビットマップを直接見る準備
         var locked = bmp.LockBits(new(0, 0, c, r), ImageLockMode.ReadOnly, bmp.PixelFormat);
-        var mem = locked.Scan0;
         var stride = locked.Stride;
 
         // 色の個々の明るさは8bit符号なし整数で表現する
         long sum = 0, count = 0;
-        byte* scan = (byte*)mem;
+        byte* scan = (byte*)locked.Scan0;
         for (int y = 0; y < r; y++)
         {
             // 行によって画素値を直接読んで加算する
