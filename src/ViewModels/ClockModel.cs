@@ -194,7 +194,7 @@ namespace MelteDor.ViewModels
             for (int i = 0; i < Calibrations.Count; i++)
             {
                 var item = Calibrations[i];
-                // Screen y points down, so i = 0 gives -30° (1 o'clock), i = 2 gives 0° (3
+                // Screen y points down, so i = 0 gives -60° (1 o'clock), i = 2 gives 0° (3
                 // o'clock) and i = 11 gives 270° (12 o'clock).
                 double rad = ConvertDegreeToRadians((i - 2) * 30);
                 // Shifting by the radius centres the mark on the circle. For i = 2 in the example
